@@ -1,0 +1,5 @@
+namespace Assistant.Models {
+    public class RedisClusterModel {
+        public string ClusterEnabled { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Assistant.Models {
+    public class RedisKeyModel {
+        public string Name { get; set; }
+        public string Type { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Assistant.Models {
+    public class RedisSetModel {
+        public string Value { get; set; }
+    }
+}

@@ -1,0 +1,5 @@
+namespace Assistant.Models {
+    public class RedisStringModel {
+        public string Value { get; set; }
+    }
+}

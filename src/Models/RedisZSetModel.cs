@@ -1,0 +1,6 @@
+namespace Assistant.Models {
+    public class RedisZSetModel {
+        public double Score { get; set; }
+        public string Value { get; set; }
+    }
+}
