@@ -24,7 +24,7 @@ namespace Assistant.Views
         private string _token;
         private string _email;
 
-        private Visibility _loading;
+        private Visibility _loading = Visibility.Collapsed;
 
         private ICommand _activateCommand;
 
@@ -155,6 +155,7 @@ namespace Assistant.Views
                 XMessageBox.Show("激活失败，" + e1.Message, _window);
             }
 
+            Loading = Visibility.Collapsed;
             ActivateButtonEnabled = true;
         }
 
