@@ -32,9 +32,8 @@ namespace Assistant.ViewModels
         }
 
         /// <summary>
-        /// Only calls Close on a cached repository. The entry stays in the dictionary, so a later
-        /// call with the same host and port returns this same repository object. An unknown
-        /// host:port is ignored.
+        /// Closes a cached repository and drops its entry, so a later call with the same host and
+        /// port connects anew. An unknown host:port is ignored.
         /// </summary>
         public void Close(string host, int port)
         {
@@ -42,6 +41,7 @@ namespace Assistant.ViewModels
             if (_redisRepositories.ContainsKey(key))
             {
                 _redisRepositories[key].Close();
+                _redisRepositories.Remove(key);
             }
         }
 
