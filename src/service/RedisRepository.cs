@@ -164,19 +164,16 @@ namespace Assistant.service {
         }
 
         public bool SetItemExist(int dbNumber, string key, string setItem) {
-            // The item is passed as a scan pattern. Glob characters in it can therefore match
-            // other members.
-            var items = this._redis.GetDatabase(dbNumber).SetScan(key, setItem, 250);
-            if (items.Any()) {
+            // SISMEMBER tests the exact member, so glob characters in it match nothing else.
+            if (this._redis.GetDatabase(dbNumber).SetContains(key, setItem)) {
                 return true;
             }
             return false;
         }
 
         public bool ZSetItemExist(int dbNumber, string key, string zsetItem) {
-            // Also a pattern match, so '*' or '?' in the item widens what counts as present.
-            var items = this._redis.GetDatabase(dbNumber).SortedSetScan(key, zsetItem, 250);
-            if (items.Any()) {
+            // The exact member is present when it has a score.
+            if (this._redis.GetDatabase(dbNumber).SortedSetScore(key, zsetItem) != null) {
                 return true;
             }
             return false;
@@ -281,8 +278,8 @@ namespace Assistant.service {
                 var kkey = (string)key;
                 if (!this._keyType.ContainsKey(kkey)) {
                     // Keeps the type cache at about 1000 names by evicting whichever entry
-                    // enumerates first. A name keeps its cached type until it is evicted, even if
-                    // the key is later recreated with another type.
+                    // enumerates first. A name keeps its cached type until it is evicted, or
+                    // until DeleteKey or RenameKey forgets it.
                     if (this._keyType.Count > 1000) {
                         this._keyType.Remove(_keyType.First().Key);
                     }
@@ -357,9 +354,9 @@ namespace Assistant.service {
 
         public bool ModifyZSetItem(int dbNumber, string key, string oldValue, string value) {
             var db = this._redis.GetDatabase(dbNumber);
-            // The new value is checked as a scan pattern, and an empty value skips the check. The
-            // old score carries over, or 0 if the old member has no score.
-            if (!string.IsNullOrEmpty(value) && this._redis.GetDatabase(dbNumber).SortedSetScan(key, value, 250).Any()) {
+            // Refuses when the new value is already a member, and an empty value skips the check.
+            // The old score carries over, or 0 if the old member has no score.
+            if (!string.IsNullOrEmpty(value) && db.SortedSetScore(key, value) != null) {
                 return false;
             } else {
                 var score = db.SortedSetScore(key, oldValue);
@@ -375,6 +372,7 @@ namespace Assistant.service {
 
         public void RenameKey(int dbNumber, string old, string newKey) {
             this._redis.GetDatabase(dbNumber).KeyRename(old, newKey);
+            this._keyType.Remove(old);
         }
 
         public void RenameHKey(int dbNumber, string key, string old, string newHKey) {
@@ -393,6 +391,7 @@ namespace Assistant.service {
 
         public void DeleteKey(int dbNumber, string key) {
             this._redis.GetDatabase(dbNumber).KeyDelete(key);
+            this._keyType.Remove(key);
         }
 
         public void DeleteHKey(int dbNumber, string key, string hkey) {
