@@ -251,10 +251,11 @@ namespace Assistant.ViewModels
 
             //keys
             int TotalKeysNum = 0;
-            // The bars show a snapshot, not history. Both collections are emptied and refilled
-            // together so index i in each refers to the same database.
+            // The bars show a snapshot, not history. The values and labels are emptied and
+            // refilled together so index i in each refers to the same database.
             KeysChartValues.Clear();
             ExpiresChartValues.Clear();
+            StackedColumnLabels.Clear();
 
             // A null or empty keyspace entry means the database is skipped. It gets no bar and
             // adds nothing to the total. The same rule applies to DB1 through DB15, which are read
