@@ -20,14 +20,7 @@ namespace Assistant.Tests
                 Service.AddNewHash(Host, Port, Password, Db, "h", $"f{i}", $"v{i}");
             }
 
-            var fields = new List<RedisHKeyModel>();
-            long cursor = 0;
-            var pages = 0;
-            do
-            {
-                cursor = Service.PageHKeys(Host, Port, Password, Db, "h", cursor, 50, fields, "*");
-                pages++;
-            } while (cursor != -1);
+            var fields = AllPages<RedisHKeyModel>((cursor, page) => Service.PageHKeys(Host, Port, Password, Db, "h", cursor, 50, page, "*"), out var pages);
 
             Assert.True(pages > 1);
             Assert.Equal(600, fields.Select(f => f.Name).Distinct().Count());

@@ -21,12 +21,9 @@ namespace Assistant.Tests
                 Service.AddNewHash(Host, Port, Password, Db, $"h{i}");
             }
 
-            var first = new List<RedisKeyModel>();
-            var cursor = Service.PageKeys(Host, Port, Password, Db, 0, 10, first);
-            var keys = AllKeys();
+            var keys = AllPages<RedisKeyModel>((cursor, page) => Service.PageKeys(Host, Port, Password, Db, cursor, 10, page), out var pages);
 
-            Assert.NotEqual(-1, cursor);
-            Assert.InRange(first.Count, 10, 79);
+            Assert.True(pages > 1);
             Assert.Equal(80, keys.Select(k => k.Name).Distinct().Count());
             Assert.Equal(80, keys.Count);
             Assert.All(keys, k => Assert.Equal(k.Name.StartsWith("s") ? "STR" : "HASH", k.Type));

@@ -30,17 +30,25 @@ namespace Assistant.Tests
         protected IDatabase Database => Admin.GetDatabase(Db);
 
         /// <summary>
-        /// Every key of the database, read page by page as the key list reads them.
+        /// Every item that a paging call yields from cursor 0, continued with the cursor it returns
+        /// until -1, and how many pages that took.
         /// </summary>
-        protected List<RedisKeyModel> AllKeys(int pageSize = 10)
+        protected static List<T> AllPages<T>(Func<long, List<T>, long> page, out int pages)
         {
-            var keys = new List<RedisKeyModel>();
+            var items = new List<T>();
             long cursor = 0;
+            pages = 0;
             do
             {
-                cursor = Service.PageKeys(Host, Port, Password, Db, cursor, pageSize, keys);
+                cursor = page(cursor, items);
+                pages++;
             } while (cursor != -1);
-            return keys;
+            return items;
+        }
+
+        protected List<RedisKeyModel> AllKeys()
+        {
+            return AllPages<RedisKeyModel>((cursor, keys) => Service.PageKeys(Host, Port, Password, Db, cursor, 10, keys), out _);
         }
 
         public void Dispose()

@@ -19,14 +19,7 @@ namespace Assistant.Tests
                 Service.AddNewSetItem(Host, Port, Password, Db, "s", $"m{i}");
             }
 
-            var members = new List<RedisSetModel>();
-            long cursor = 0;
-            var pages = 0;
-            do
-            {
-                cursor = Service.PageSets(Host, Port, Password, Db, "s", cursor, 50, members, "");
-                pages++;
-            } while (cursor != -1);
+            var members = AllPages<RedisSetModel>((cursor, page) => Service.PageSets(Host, Port, Password, Db, "s", cursor, 50, page, ""), out var pages);
 
             Assert.True(pages > 1);
             Assert.Equal(600, members.Select(m => m.Value).Distinct().Count());

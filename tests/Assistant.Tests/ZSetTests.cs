@@ -19,14 +19,7 @@ namespace Assistant.Tests
                 Service.AddNewZSetItem(Host, Port, Password, Db, "z", $"m{i}", i);
             }
 
-            var members = new List<RedisZSetModel>();
-            long cursor = 0;
-            var pages = 0;
-            do
-            {
-                cursor = Service.PageZSet(Host, Port, Password, Db, "z", cursor, 50, members, null);
-                pages++;
-            } while (cursor != -1);
+            var members = AllPages<RedisZSetModel>((cursor, page) => Service.PageZSet(Host, Port, Password, Db, "z", cursor, 50, page, null), out var pages);
 
             Assert.True(pages > 1);
             Assert.Equal(600, members.Select(m => m.Value).Distinct().Count());
