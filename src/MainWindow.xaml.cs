@@ -37,10 +37,11 @@ namespace Assistant
             var form = _tabs[0].RedisModel;
             try
             {
-                var redisModel = _redisDetailService.getRedisModel(form.Name, form.Host, int.Parse(form.Port), form.Password);
+                var port = int.Parse(form.Port);
+                var redisModel = _redisDetailService.getRedisModel(form.Name, form.Host, port, form.Password);
                 var redisDashboard = new RedisDashboard(_redisDetailService, redisModel);
                 var keys = new List<RedisKeyModel>();
-                _redisDetailService.PageKeys(redisModel.Host, int.Parse(redisModel.Port), redisModel.Password, 0, 0, 100, keys);
+                _redisDetailService.PageKeys(redisModel.Host, port, redisModel.Password, 0, 0, 100, keys);
                 var tab = new Tab
                 {
                     Type = "KEYLIST",
