@@ -5,6 +5,7 @@ using LiveCharts.Wpf;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.Runtime.CompilerServices;
 using System.Timers;
 using System.Windows.Media;
@@ -213,14 +214,14 @@ namespace Assistant.ViewModels
             Arch = tmpRedisModel.RedisServerDetailModel.ArchBits;
             InputKbpsDataPoints.Add(new DataPoint<double>
             {
-                Value = double.Parse(tmpRedisModel.RedisStatsModel.InstantaneousInputKbps),
+                Value = double.Parse(tmpRedisModel.RedisStatsModel.InstantaneousInputKbps, CultureInfo.InvariantCulture),
                 TimeStamp = date
             });
             while (InputKbpsDataPoints.Count > _dotCount) InputKbpsDataPoints.RemoveAt(0);
 
             OutputKbpsDataPoints.Add(new DataPoint<double>
             {
-                Value = double.Parse(tmpRedisModel.RedisStatsModel.InstantaneousOutputKbps),
+                Value = double.Parse(tmpRedisModel.RedisStatsModel.InstantaneousOutputKbps, CultureInfo.InvariantCulture),
                 TimeStamp = date
             });
             while (OutputKbpsDataPoints.Count > _dotCount) OutputKbpsDataPoints.RemoveAt(0);
