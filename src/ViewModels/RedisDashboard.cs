@@ -184,8 +184,14 @@ namespace Assistant.ViewModels
             _timer.Enabled = true;
             _timer.Interval = _timerInterval;
             // Elapsed is raised on a thread-pool thread, not the UI thread. With the default
-            // AutoReset, a poll that takes longer than the interval can overlap the next one.
-            _timer.Elapsed += Circle;
+            // AutoReset, a poll that takes longer than the interval would overlap the next one, so
+            // a tick that finds a poll still running is skipped.
+            _timer.Elapsed += (source, e) =>
+            {
+                if (!System.Threading.Monitor.TryEnter(_timer)) return;
+                try { Circle(source, e); }
+                finally { System.Threading.Monitor.Exit(_timer); }
+            };
             _timer.Stop();
         }
 
