@@ -63,8 +63,8 @@ namespace Assistant.Tests
             Assert.True(model.RedisMemoryModel.UsedMemoryRSSNum > 0);
             Assert.True(int.Parse(model.RedisClientModel.ConnectedClients) >= 1);
             Assert.NotNull(model.RedisClientModel.BlockedClients);
-            double.Parse(model.RedisStatsModel.InstantaneousInputKbps);
-            double.Parse(model.RedisStatsModel.InstantaneousOutputKbps);
+            double.Parse(model.RedisStatsModel.InstantaneousInputKbps, System.Globalization.CultureInfo.InvariantCulture);
+            double.Parse(model.RedisStatsModel.InstantaneousOutputKbps, System.Globalization.CultureInfo.InvariantCulture);
             int.Parse(model.RedisStatsModel.InstantaneousOpsPerSec);
             Assert.StartsWith("keys=2,expires=1", model.RedisKeyspaceModel.Db1);
             Assert.Null(model.RedisReplicationModel);
