@@ -52,7 +52,6 @@ namespace Assistant.service {
         }
 
         public long TotalKeys(int dbNumber, string pattern = "*") {
-            var db = this._redis.GetDatabase(dbNumber);
             // Counts by enumerating every matching key in batches of 250, so the cost grows with
             // the size of the database.
             return this._redis.GetServer(this._host, this._port).Keys(dbNumber, pattern, 250, CommandFlags.None).Count();
@@ -260,7 +259,6 @@ namespace Assistant.service {
         }
 
         public long PageKeys(int dbNumber, long cursor, int pageSize, List<RedisKeyModel> outKeys, string searchKey = "*") {
-            var outputKeys = outKeys;
             var server = this._redis.GetServer(_host, _port);
             var database = this._redis.GetDatabase(dbNumber);
             var keys = server.Keys(dbNumber, searchKey, pageSize, cursor);
@@ -270,7 +268,7 @@ namespace Assistant.service {
             foreach (var key in keys) {
                 if (cursor != res.Cursor) {
                     cursor = nextCursor = res.Cursor;
-                    if (outputKeys.Count >= pageSize) {
+                    if (outKeys.Count >= pageSize) {
                         end = true;
                         break;
                     }
@@ -288,37 +286,37 @@ namespace Assistant.service {
                 }
                 switch (this._keyType[kkey]) {
                     case RedisType.Hash:
-                        outputKeys.Add(new RedisKeyModel() {
+                        outKeys.Add(new RedisKeyModel() {
                             Name = key.ToString(),
                             Type = "HASH"
                         });
                         break;
                     case RedisType.List:
-                        outputKeys.Add(new RedisKeyModel() {
+                        outKeys.Add(new RedisKeyModel() {
                             Name = key.ToString(),
                             Type = "LIST"
                         });
                         break;
                     case RedisType.Set:
-                        outputKeys.Add(new RedisKeyModel() {
+                        outKeys.Add(new RedisKeyModel() {
                             Name = key.ToString(),
                             Type = "SET"
                         });
                         break;
                     case RedisType.String:
-                        outputKeys.Add(new RedisKeyModel() {
+                        outKeys.Add(new RedisKeyModel() {
                             Name = key.ToString(),
                             Type = "STR"
                         });
                         break;
                     case RedisType.SortedSet:
-                        outputKeys.Add(new RedisKeyModel() {
+                        outKeys.Add(new RedisKeyModel() {
                             Name = key.ToString(),
                             Type = "ZSET"
                         });
                         break;
                     default:
-                        outputKeys.Add(new RedisKeyModel() {
+                        outKeys.Add(new RedisKeyModel() {
                             Name = key.ToString(),
                             Type = "UNK"
                         });
