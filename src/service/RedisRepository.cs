@@ -273,8 +273,8 @@ namespace Assistant.service {
                         break;
                     }
                 }
-                var kkey = (string)key;
-                if (!this._keyType.ContainsKey(kkey)) {
+                var keyName = (string)key;
+                if (!this._keyType.ContainsKey(keyName)) {
                     // Keeps the type cache at about 1000 names by evicting whichever entry
                     // enumerates first. A name keeps its cached type until it is evicted, or
                     // until DeleteKey or RenameKey forgets it.
@@ -282,9 +282,9 @@ namespace Assistant.service {
                         this._keyType.Remove(_keyType.First().Key);
                     }
                     // One KEYTYPE round trip per key not yet cached.
-                    this._keyType.Add(kkey, database.KeyType(key));
+                    this._keyType.Add(keyName, database.KeyType(key));
                 }
-                switch (this._keyType[kkey]) {
+                switch (this._keyType[keyName]) {
                     case RedisType.Hash:
                         outKeys.Add(new RedisKeyModel() {
                             Name = key.ToString(),
@@ -409,9 +409,9 @@ namespace Assistant.service {
             // LREM removes by value, so the slot is first overwritten with this marker and then
             // every element equal to the marker is removed. An existing element equal to the
             // marker would be removed too. An index out of range makes LSET throw.
-            var random = new RedisValue("--+--deleted.item@mail.example--+--");
-            db.ListSetByIndex(key, index, random);
-            db.ListRemove(key, random);
+            var marker = new RedisValue("--+--deleted.item@mail.example--+--");
+            db.ListSetByIndex(key, index, marker);
+            db.ListRemove(key, marker);
         }
 
         public void AddNewString(int dbNumber, string key, string value = "New Item") {
