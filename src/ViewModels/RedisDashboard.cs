@@ -78,8 +78,8 @@ namespace Assistant.ViewModels
             // Calling it twice gives each line series two points before the first timer tick. The
             // constructor therefore throws if the server cannot be read or any value fails to
             // parse.
-            Circle(null,null);
-            Circle(null,null);
+            Poll(null,null);
+            Poll(null,null);
 
             // Each point is plotted with its timestamp ticks as x and its value as y. The other
             // time-series collections use the same mapping.
@@ -189,7 +189,7 @@ namespace Assistant.ViewModels
             _timer.Elapsed += (source, e) =>
             {
                 if (!System.Threading.Monitor.TryEnter(_timer)) return;
-                try { Circle(source, e); }
+                try { Poll(source, e); }
                 finally { System.Threading.Monitor.Exit(_timer); }
             };
             _timer.Stop();
@@ -201,7 +201,7 @@ namespace Assistant.ViewModels
         /// per-database bars. Any parse failure throws from here and skips the remaining updates
         /// for that tick.
         /// </summary>
-        private void Circle(object source, ElapsedEventArgs e)
+        private void Poll(object source, ElapsedEventArgs e)
         {
             // The port is stored as text. A non-numeric port throws FormatException here on every
             // poll.
