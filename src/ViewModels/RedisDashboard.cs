@@ -127,7 +127,7 @@ namespace Assistant.ViewModels
                     Title = "Connected Clients",
                     PointGeometry = null,
                     LineSmoothness = 0,
-                    Stroke =new SolidColorBrush(Color.FromRgb((byte)170,0,169)),
+                    Stroke =new SolidColorBrush(Color.FromRgb(170,0,169)),
                     StrokeThickness = 1.5,
                     Fill = new SolidColorBrush(Colors.Transparent),
                     Values = ConnectedClientsDataPoints
@@ -141,7 +141,7 @@ namespace Assistant.ViewModels
                     Title = "Used Memory",
                     PointGeometry = null,
                     LineSmoothness = 0,
-                    Stroke =new SolidColorBrush(Color.FromRgb((byte)57,188,89)),
+                    Stroke =new SolidColorBrush(Color.FromRgb(57,188,89)),
                     StrokeThickness = 1.5,
                     Fill = new SolidColorBrush(Colors.Transparent),
                     Values = MemoryRSSDataPoints
@@ -153,7 +153,7 @@ namespace Assistant.ViewModels
                 new LineSeries
                 {
                     Title = "Total Keys",
-                    Stroke =new SolidColorBrush(Color.FromRgb((byte)237,162,0)),
+                    Stroke =new SolidColorBrush(Color.FromRgb(237,162,0)),
                     StrokeThickness = 1.5,
                     Fill = new SolidColorBrush(Colors.Transparent),
                     PointGeometry = null,
